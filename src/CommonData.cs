@@ -91,9 +91,7 @@ public class CommonData
         }
         else
         {
-            // A cost equal to the whole balance is rejected too, so spending never brings the
-            // balance to zero.
-            if (currGold <= num)
+            if (currGold < num)
             {
                 notEnoughGoldHandle?.Invoke();
                 return false;
